@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to PlatformSdkBase. All behavior is inherited.
+/// </summary>
+public class FNPlatformSDK : PlatformSdkBase
+{
+}

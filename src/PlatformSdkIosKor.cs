@@ -1,0 +1,7 @@
+/// <summary>
+/// Adds nothing to PlatformSdkIos. All behavior is inherited.
+/// </summary>
+public class PlatformSdkIosKor : PlatformSdkIos
+{
+    
+}
