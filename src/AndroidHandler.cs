@@ -1,6 +1,5 @@
 using UnityEngine;
 using Mogo.GameData;
-using Mogo.Game;
 using Mogo.Util;
 
 public class AndroidHandler
@@ -26,12 +25,12 @@ public class AndroidHandler
     /// </summary>
     public void init()
     {
-        Mogo.Util.LoggerHelper.Debug("AndroidHandler.init");
+        Welrovo.Util.LoggerHelper.Debug("AndroidHandler.init");
         AndroidCBObj = new GameObject();
-        // Callbacks sent by GameObject name reach AndroidCBFunc only while this name stays
+        // Callbacks sent by GameObject name reach AndroidReceiverBase only while this name stays
         // unchanged.
         AndroidCBObj.name = "AndroidCBObj";
-        AndroidCBObj.AddComponent<AndroidCBFunc>();
+        AndroidCBObj.AddComponent<AndroidReceiverBase>();
         jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         // Methods are looked up by name on the current activity only when called, so a name
         // mismatch with the Java side shows up only when that call runs.
@@ -54,7 +53,7 @@ public class AndroidHandler
     void getDeviceID()
     {
         jo.Call("getDeviceID");
-        Mogo.Util.LoggerHelper.Debug("GetDeviceID");
+        Welrovo.Util.LoggerHelper.Debug("GetDeviceID");
     }
     void getNetWorkType()
     {
@@ -156,5 +155,6 @@ public class AndroidHandler
 
     public void tencentShare(int targetID, string shareText)
     {
+        jo.Call("tencentShare", targetID, shareText);
     }
 }
