@@ -31,6 +31,8 @@ public class AndroidHandler
         // unchanged.
         AndroidCBObj.name = "AndroidCBObj";
         AndroidCBObj.AddComponent<AndroidReceiverBase>();
+        // Kept across scene loads so native callbacks still arrive.
+        GameObject.DontDestroyOnLoad(AndroidCBObj);
         jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         // Methods are looked up by name on the current activity only when called, so a name
         // mismatch with the Java side shows up only when that call runs.

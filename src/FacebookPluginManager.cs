@@ -68,7 +68,7 @@ public class FacebookPluginManager
 
     public void GetFbFriends(List<string> invitedList)
     {
-        // Only one request runs at a time. OnGetListSuccess clears the flag.
+        // Only one request runs at a time. Each answer (success, null or error) clears the flag.
         if (isGettingData)
         {
             return;
@@ -109,7 +109,10 @@ public class FacebookPluginManager
     {
         if (fbCallback != null)
         {
-            fbCallback();
+            // Cleared before it runs, so a timer left by an earlier call finds nothing to run.
+            System.Action callback = fbCallback;
+            fbCallback = null;
+            callback();
             UnityEngine.Debug.Log("fb点赞回调不为空");
         }
         else

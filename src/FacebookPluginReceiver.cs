@@ -26,10 +26,12 @@ public class FacebookPluginReceiver : MonoBehaviour
         FacebookPluginManager.Instance.isGettingData = false;
     }
     public void OnGetListNull(){
+        FacebookPluginManager.Instance.isGettingData = false;
         EventDispatcher.TriggerEvent(FacebookEvent.OnFacebookGetFriendsNull);
         Driver.Instance.platformSDK.toast("获取好友列表为空");
     }
     public void OnGetListError(){
+        FacebookPluginManager.Instance.isGettingData = false;
         EventDispatcher.TriggerEvent(FacebookEvent.OnFacebookGetFriendsError);
         Driver.Instance.platformSDK.toast("获取好友列表出错");
     }

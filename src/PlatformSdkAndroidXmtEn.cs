@@ -106,7 +106,8 @@ public class PlatformSdkAndroidXmtEn : PlatformSdkAndroid, IPlatformAssistant
     }
 
     /// <summary>
-    /// Only the latest FacebookLikeTask callback is kept, so a second call replaces it.
+    /// Only the latest FacebookLikeTask callback is kept, so a second call replaces it. It runs once:
+    /// the first timer to fire clears it.
     /// </summary>
     private Action fbCallback;
 
@@ -126,7 +127,11 @@ public class PlatformSdkAndroidXmtEn : PlatformSdkAndroid, IPlatformAssistant
     private void FacebookLikeTaskComplete()
     {
         if (fbCallback != null)
-            fbCallback();
+        {
+            Action callback = fbCallback;
+            fbCallback = null;
+            callback();
+        }
     }
 
     public override void CheckNetwork(string host)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 [RequireComponent(typeof(UIPanel))]
@@ -8,7 +9,7 @@ public class UIParticleRender : MonoBehaviour
 	
 	private UIPanel targetPanel;
 	private ParticleSystem[] particleSysList;
-	private float[] defaultParticleStartSize;
+	private Dictionary<ParticleSystem, float> defaultParticleStartSize = new Dictionary<ParticleSystem, float>();//to record default Start size
 	public float particleScale =1.0f;
 	
 	public float ParticleScale
@@ -44,17 +45,13 @@ public class UIParticleRender : MonoBehaviour
 		renderQueue = targetPanel.startingRenderQueue;
 		
 		particleSysList = gameObject.GetComponentsInChildren<ParticleSystem>();
-		// Default sizes are captured only once, so later scaling multiplies the original sizes
-		// rather than already scaled ones.
-		if(defaultParticleStartSize == null)
+		// Default sizes are captured only once per particle system, so later scaling multiplies the
+		// original sizes rather than already scaled ones; one added later gets its own.
+		for(int i=0;i<particleSysList.Length;i++)
 		{
-			defaultParticleStartSize = new float[particleSysList.Length];//to record default Start size
-			for(int i=0;i<particleSysList.Length;i++)
-			{
-				ParticleSystem particle = particleSysList[i];
-				if(particle != null)
-					defaultParticleStartSize[i] = particle.startSize;
-			}
+			ParticleSystem particle = particleSysList[i];
+			if(particle != null && !defaultParticleStartSize.ContainsKey(particle))
+				defaultParticleStartSize[particle] = particle.startSize;
 		}
 		UpdateParticle();
 	}
@@ -71,7 +68,7 @@ public class UIParticleRender : MonoBehaviour
 				continue;
 			
 			// For example, a default size of 0.5 with a scale of 2 gives 1.0.
-			particle.startSize = defaultParticleStartSize[i] * particleScale;
+			particle.startSize = defaultParticleStartSize[particle] * particleScale;
 			if(onlyScale)
 				continue;
 			particle.renderer.material.renderQueue = renderQueue;

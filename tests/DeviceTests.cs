@@ -34,9 +34,14 @@ public class DeviceTests
         FacebookPluginManager facebook = FacebookPluginManager.Instance;
 
         foreach (string answer in answers)
+        {
+            facebook.GetFbFriends(null);
             Engine.Send("FacebookPluginCBObj", answer);
+        }
         Assert.Equal(new[] { "OnFacebookGetFriendsNull", "OnFacebookGetFriendsError", "OnFacebookInviteSuccess", "OnFacebookInviteError" }, events);
+        Assert.Equal(3, Engine.Calls.Count); // a null or error answer lets the list be asked again
 
+        Engine.Activity.calls.Clear();
         facebook.InviteFbFriend(new List<string> { "a", "b" }, "hi");
         Assert.Equal(new[] { "inviteFacebookFriends(a@%%$!b,hi)" }, Engine.Calls);
     }
@@ -48,16 +53,19 @@ public class DeviceTests
     {
         PlatformSdkBase sdk = Engine.Start("PlatformSdkAndroidXmtEn");
         int done = 0;
+        System.Action<System.Action> like = onXmtEn ? ((PlatformSdkAndroidXmtEn)sdk).FacebookLikeTask : FacebookPluginManager.Instance.FacebookLikeTask;
 
-        if (onXmtEn)
-            ((PlatformSdkAndroidXmtEn)sdk).FacebookLikeTask(() => done++);
-        else
-            FacebookPluginManager.Instance.FacebookLikeTask(() => done++);
+        like(() => done++);
         Assert.StartsWith("OpenUrlByBrowser(https://www.facebook.com/", Assert.Single(Engine.Calls));
         Engine.Frame(4.9f);
         Assert.Equal(0, done);
         Engine.Frame(0.2f);
         Assert.Equal(1, done);
+
+        like(() => done++);
+        like(() => done += 10);
+        Engine.Frame(5.1f);
+        Assert.Equal(11, done); // the latest callback runs once, whatever the timers
     }
 
     [Theory]
@@ -173,9 +181,12 @@ public class DeviceTests
         Assert.Equal(1.5f, particle.startSize);
         Assert.Equal(1, particleMaterial.renderQueue);
 
+        ParticleSystem added = panelObject.AddComponent<ParticleSystem>(); // comes first among the children's
+        added.startSize = 0.4f;
+        panelObject.AddComponent<Renderer>();
         panel.startingRenderQueue = 3200;
         Engine.Frame(0.02f);
-        Assert.Equal(1.5f, particle.startSize);
+        Assert.Equal(new[] { 1.2f, 1.5f }, new[] { added.startSize, particle.startSize });
         Assert.Equal(new[] { 3200, 3200 }, new[] { particleMaterial.renderQueue, meshMaterial.renderQueue });
         Assert.Equal(1, panel.drawCalls.size);
     }
