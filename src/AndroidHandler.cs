@@ -64,7 +64,7 @@ public class AndroidHandler
     }
     void getMacAddress()
     {
-        string macAddress = jo.Call<string>("getMacAddress");
+        jo.Call<string>("getMacAddress");
     }
     public void reStart()
     {

@@ -73,7 +73,7 @@ public class UIParticleRender : MonoBehaviour
 				continue;
 			particle.renderer.material.renderQueue = renderQueue;
 		}
-		MeshRenderer[] meshRenderer = gameObject.GetComponentsInChildren<MeshRenderer>() as MeshRenderer[];
+		MeshRenderer[] meshRenderer = gameObject.GetComponentsInChildren<MeshRenderer>();
 
 		
 		for(int i=0; i<meshRenderer.Length;i++)
